@@ -11,9 +11,14 @@ static int opened[PORTS];
 static long long speeds[PORTS];
 static char info[32];
 
+static int holds(int port)
+{
+    return port >= 0 && port < PORTS;
+}
+
 static int is_open(int port)
 {
-    return port >= 0 && port < PORTS && opened[port];
+    return holds(port) && opened[port];
 }
 
 const char *ScanDevice(void)
@@ -24,7 +29,7 @@ const char *ScanDevice(void)
 
 int OpenDevice(int port)
 {
-    if (port < 0 || port >= PORTS)
+    if (!holds(port))
         return 0;
     opened[port] = 1;
     return 1;

@@ -20,10 +20,15 @@ public class SRDeviceHorseMachineTests
         return builder.Build();
     }
 
-    private static ISRDeviceHorseMachine Active(string scan)
+    private static ISRDeviceHorseMachine Resolve(string scan)
     {
         setenv("SR_HORSE_SCAN", scan, 1);
-        ISRDeviceHorseMachine machine = container.Resolve<ISRDeviceHorseMachine>();
+        return container.Resolve<ISRDeviceHorseMachine>();
+    }
+
+    private static ISRDeviceHorseMachine Active(string scan)
+    {
+        ISRDeviceHorseMachine machine = Resolve(scan);
         Assert.True(machine.Init());
         Assert.True(machine.Active());
         return machine;
@@ -42,8 +47,7 @@ public class SRDeviceHorseMachineTests
     [InlineData("", false, -1)]
     public void ActiveFindsThePortBeforeTheMachineName(string scan, bool found, int port)
     {
-        setenv("SR_HORSE_SCAN", scan, 1);
-        ISRDeviceHorseMachine machine = container.Resolve<ISRDeviceHorseMachine>();
+        ISRDeviceHorseMachine machine = Resolve(scan);
         Assert.Equal(found, machine.Active());
         Assert.Equal(port, machine.portID);
     }
