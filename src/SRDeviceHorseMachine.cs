@@ -84,9 +84,10 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
                         // for a later match.
                         if (int.TryParse(args[i - 1], out temp))
                         {
-                            _portID = temp;
-                            bool bResult = SRHorseMachineInterface.OpenDevice(_portID);
-                            return true;
+                            bool bResult = SRHorseMachineInterface.OpenDevice(temp);
+                            if (bResult)
+                                _portID = temp;
+                            return bResult;
                         }
                     }
                 }

@@ -43,6 +43,7 @@ public class SRDeviceHorseMachineTests
     [Theory]
     [InlineData("3:Knight_emu", true, 3)]
     [InlineData("COM1:Knight_emu,7:Knight_emu", true, 7)]
+    [InlineData("300:Knight_emu", false, -1)]
     [InlineData("Knight_emu,3", false, -1)]
     [InlineData("", false, -1)]
     public void ActiveFindsThePortBeforeTheMachineName(string scan, bool found, int port)
