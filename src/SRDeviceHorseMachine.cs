@@ -35,8 +35,7 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
         {
             // Each read queries the device again; nothing is cached.
             IntPtr pRes = SRHorseMachineInterface.Device_GetInfo (_portID, CMD_INFO_HORSE_STATE);
-            string info = Marshal.PtrToStringAnsi(pRes);
-            return info;
+            return Marshal.PtrToStringAnsi(pRes);
         }
     }
     public string currentMode { get => _currentMode; }
@@ -112,8 +111,7 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
         }
         // The size callback does nothing; it only exists for the length of this call.
         IntPtr pRes = SRHorseMachineInterface.Device_GetInfo(_portID, nType, new SRHorseMachineInterface.InfoSizeCB((ulong len) => { }));
-        string info = Marshal.PtrToStringAnsi(pRes);
-        return info;
+        return Marshal.PtrToStringAnsi(pRes);
     }
     /// <summary>
     /// 设置骑马机运行速度
@@ -126,8 +124,7 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
             return false;
         }
 
-        bool bResult = SRHorseMachineInterface.Device_Control(_portID, CMD_CONTROL_HORSE_SPEED, speed, 10);
-        return bResult;
+        return SRHorseMachineInterface.Device_Control(_portID, CMD_CONTROL_HORSE_SPEED, speed, 10);
     }
 
     /// <summary>
@@ -142,7 +139,6 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
         }
 
         // Stopping sends speed 0 through the same control command as SetSpeed.
-        bool bResult = SRHorseMachineInterface.Device_Control(_portID, CMD_CONTROL_HORSE_SPEED, 0, 10);
-        return bResult;
+        return SRHorseMachineInterface.Device_Control(_portID, CMD_CONTROL_HORSE_SPEED, 0, 10);
     }
 }
