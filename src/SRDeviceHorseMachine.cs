@@ -71,7 +71,7 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
                 {
                     if (args[i] == KNIGHTEMU)
                     {
-                        int temp = 0;
+                        int port = 0;
                         // A name in the first position has no token before it, so there is no port
                         // to read.
                         if (i < 1)
@@ -81,11 +81,11 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
                         }
                         // If the token before the name is not an integer, the loop keeps looking
                         // for a later match.
-                        if (int.TryParse(args[i - 1], out temp))
+                        if (int.TryParse(args[i - 1], out port))
                         {
-                            bool bResult = SRHorseMachineInterface.OpenDevice(temp);
+                            bool bResult = SRHorseMachineInterface.OpenDevice(port);
                             if (bResult)
-                                _portID = temp;
+                                _portID = port;
                             return bResult;
                         }
                     }
