@@ -85,7 +85,9 @@ class SRDeviceHorseMachine : ISRDeviceHorseMachine, ISRDevicePart
                         {
                             bool bResult = SRHorseMachineInterface.OpenDevice(port);
                             if (bResult)
+                            {
                                 _portID = port;
+                            }
                             return bResult;
                         }
                     }
